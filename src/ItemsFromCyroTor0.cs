@@ -3,7 +3,6 @@ using System;
 using System.Reflection;
 using UnityEngine;
 
-using Alexandria.BreakableAPI;
 using Alexandria.ItemAPI;
 using Alexandria.Misc;
 

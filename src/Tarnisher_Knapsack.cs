@@ -19,7 +19,7 @@ namespace zaltaVik
             Tarnisher_Knapsack item = obj.AddComponent<Tarnisher_Knapsack>();
             ItemBuilder.AddSpriteToObject(itemName, resourceName, obj);
             
-			ItemBuilder.SetupItem(item, "NSFG", "Massively increases active item capacity, but reduces firing and reload speed.\n\nThis knapsack is made from the remains of a tarnisher by a Gungeoneer that likes to stockpile goods.\nFashion is another passion of said Gungeoneer, and made this knapsack a stylish accessory she showed off while traversing the depths of the gungeon.\n\nUnfortunatly, while fashionable, light, and sturdy, it is still made from the remains of a tarnisher, and thus the wearer's weapons become a little rusty as a result.../n", zaltaVik.pre);
+			ItemBuilder.SetupItem(item, "NSFG", "Massively increases active item capacity, but reduces firing and reload speed.\n\nThis knapsack is made from the remains of a tarnisher by a Gungeoneer that likes to stockpile goods.\nFashion is another passion of said Gungeoneer, and made this knapsack a stylish accessory she showed off while traversing the depths of the gungeon.\n\nUnfortunatly, while fashionable, light, and sturdy, it is still made from the remains of a tarnisher, and thus the wearer's weapons become a little rusty as a result...\n", zaltaVik.pre);
 			
             ItemBuilder.AddPassiveStatModifier(item, PlayerStats.StatType.Coolness, 2, StatModifier.ModifyMethod.ADDITIVE);
 			ItemBuilder.AddPassiveStatModifier(item, PlayerStats.StatType.AdditionalItemCapacity, 6, StatModifier.ModifyMethod.ADDITIVE);
