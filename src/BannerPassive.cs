@@ -62,9 +62,13 @@ namespace Qaday
 				return;
 			int octant = ((int)Math.Round(Owner.FacingDirection / 45f) % 8 + 8) % 8;
 			int direction = DirectionOfOctant[octant];
-			Vector2[] offsets = { upOffset, downOffset, leftOffset, rightOffset, upLeftOffset, uprightOffset, downLeftOffset, downRightOffset };
+			Vector2 offset = direction switch
+			{
+				0 => upOffset, 1 => downOffset, 2 => leftOffset, 3 => rightOffset,
+				4 => upLeftOffset, 5 => uprightOffset, 6 => downLeftOffset, _ => downRightOffset
+			};
 			banner.SetSprite(bannerCollection, bannerCollection.GetSpriteIdByName(spriteNames[direction]));
-			banner.position = Owner.CenterPosition + offsets[direction];
+			banner.position = Owner.CenterPosition + offset;
 			banner.hidden = Owner.IsDodgeRolling && !visibleDuringRoll;
 		}
 	}
