@@ -16,7 +16,7 @@ namespace Qaday
 		// order of SetSpriteNames and the offsets: up, down, left, right, up-left, up-right, down-left, down-right.
 		static readonly int[] DirectionOfOctant = { 3, 5, 0, 4, 2, 6, 1, 7 };
 
-		public Vector2 upOffset, downOffset, leftOffset, rightOffset, upLeftOffset, uprightOffset, downLeftOffset, downRightOffset;
+		public Vector2 upOffset, downOffset, leftOffset, rightOffset, upLeftOffset, upRightOffset, downLeftOffset, downRightOffset;
 		public float heightOffGround;
 		public bool visibleDuringRoll;
 
@@ -65,7 +65,7 @@ namespace Qaday
 			Vector2 offset = direction switch
 			{
 				0 => upOffset, 1 => downOffset, 2 => leftOffset, 3 => rightOffset,
-				4 => upLeftOffset, 5 => uprightOffset, 6 => downLeftOffset, _ => downRightOffset
+				4 => upLeftOffset, 5 => upRightOffset, 6 => downLeftOffset, _ => downRightOffset
 			};
 			banner.SetSprite(bannerCollection, bannerCollection.GetSpriteIdByName(spriteNames[direction]));
 			banner.position = Owner.CenterPosition + offset;

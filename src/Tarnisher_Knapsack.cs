@@ -65,7 +65,7 @@ namespace zaltaVik
 			item.leftOffset = new Vector2(0.6875f, 0.0625f);
 			item.rightOffset = new Vector2(-0.0625f, 0.0625f); //Short!
 			item.upLeftOffset = new Vector2(0.5f, 0f); //Perfect
-			item.uprightOffset = new Vector2(0f, 0f); //good
+			item.upRightOffset = new Vector2(0f, 0f); //good
 			item.downLeftOffset = new Vector2(0.5f, 0.125f); //Nice
 			item.downRightOffset = new Vector2(0f, 0.125f); //Niceee
 			item.heightOffGround = 0.07f;
