@@ -27,7 +27,7 @@ namespace zaltaVik
             item.tossForce = 9f;
 
             //so we take a copy of the thrown goop prefab of item 205 and fix the animations here
-            item.objectToSpawn = UnityEngine.Object.Instantiate(((PickupObjectDatabase.GetById(205)).gameObject.GetComponent<SpawnObjectPlayerItem>()).objectToSpawn);
+            item.objectToSpawn = UnityEngine.Object.Instantiate(PickupObjectDatabase.GetById(205).gameObject.GetComponent<SpawnObjectPlayerItem>().objectToSpawn);
 
             GameObject fairyPuddle = item.objectToSpawn; //dummy variable setting
             // The copy is kept inactive as a fake prefab so it acts only as a spawn template.
@@ -60,8 +60,7 @@ namespace zaltaVik
             // The default clip points at Toss, so the spawned vial plays it while in flight.
             fairyAnim.defaultClipId = ETGMod.IndexOf(fairyAnim.Library.clips, toss);
 
-            tk2dSpriteAnimationClip blast;
-            blast = fairyAnim.AddAnimation(
+            tk2dSpriteAnimationClip blast = fairyAnim.AddAnimation(
                 zaltaVik.SpriteSet,
                 new List<int>{
                     zaltaVik.CharmVial.SmashID1,
