@@ -107,10 +107,10 @@ namespace zaltaVik
 
             internal static void Init() // Adding Sprite to the sprite collection
             {
-                SpriteBuilder.AddSpriteToCollection(IdlePath1, zaltaVik.SpriteSet, $"travel_chest_idle_001");
+                SpriteBuilder.AddSpriteToCollection(IdlePath1, zaltaVik.SpriteSet, "travel_chest_idle_001");
                 // Lookup is by name, so the string here must match the one passed to
                 // AddSpriteToCollection exactly.
-                IdleID1 = zaltaVik.SpriteSet.GetSpriteIdByName($"travel_chest_idle_001");
+                IdleID1 = zaltaVik.SpriteSet.GetSpriteIdByName("travel_chest_idle_001");
             }
         }
         public class HeartChest //Sprite Registering
@@ -121,8 +121,8 @@ namespace zaltaVik
 
             internal static void Init() // Adding Sprite to the sprite collection
             {
-                SpriteBuilder.AddSpriteToCollection(IdlePath1, zaltaVik.SpriteSet, $"heart_chest_idle_001");
-                 IdleID1 = zaltaVik.SpriteSet.GetSpriteIdByName($"heart_chest_idle_001");
+                SpriteBuilder.AddSpriteToCollection(IdlePath1, zaltaVik.SpriteSet, "heart_chest_idle_001");
+                 IdleID1 = zaltaVik.SpriteSet.GetSpriteIdByName("heart_chest_idle_001");
             }
         }
         public class CharmVial //Sprite Registering
